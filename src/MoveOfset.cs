@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class MoveOfset : MonoBehaviour
+{
+    public Renderer rend;
+    public float scrollSpeed = 0.5f;
+
+    void Start()
+    {
+        rend = GetComponent<Renderer>();
+    }
+
+    void Update()
+    {
+        float offeset = Time.time * scrollSpeed;
+        rend.material.SetTextureOffset("_MainTex", new Vector2(offeset, 0));
+    }
+}
