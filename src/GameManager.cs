@@ -99,6 +99,11 @@ public class GameManager : MonoBehaviour
 			});
 	}
 
+	void PlacingButton()
+	{
+		leftRight.SetActive(true);
+	}
+
 	public void ShowInstructions()
 	{
         Time.timeScale = 1;

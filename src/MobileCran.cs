@@ -103,15 +103,19 @@ public class MobileCran : MonoBehaviour {
 
 	   public void DownPointerDown()
 	  {
+	    rope.GetComponent<LogicRopeWithCoil>().myState = 1;
 	  }
 	  public void DownPointerUp()
 	  {
+	    rope.GetComponent<LogicRopeWithCoil>().myState = 0;
 	  }
 	  public void UpPointerDown()
 	  {
+	    rope.GetComponent<LogicRopeWithCoil>().myState = -1;
 	  }
 	  public void UpPointerUp()
 	  {
+	    rope.GetComponent<LogicRopeWithCoil>().myState = 0;
 	  }
 
 

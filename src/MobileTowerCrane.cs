@@ -25,7 +25,7 @@ public class MobileTowerCrane : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        randomNumber = UnityEngine.Random.Range(0, 2);
+        randomNumber = UnityEngine.Random.Range(0, 4);
         if (randomNumber == 2)
         {
             rainParitcles.SetActive(true);
