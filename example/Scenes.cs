@@ -161,7 +161,7 @@ static class Scenes
             "Loader/trailerDoor",
             "Loader/objToUnload",
             "-Loader/SilencerParticles",
-            "-Excavator RCC_CarControllerV3 BoxCollider* ExcavatorControl minBody=-90 maxBody=90 minLBow=-30 maxLBow=30 minArm=-30 maxArm=30 minHand=-51 maxHand=0",
+            "-Excavator RCC_CarControllerV3 BoxCollider* ExcavatorControl minBody=-90 maxBody=90 minLBow=-30 maxLBow=30 minArm=-30 maxArm=30 minHand=-60 maxHand=0",
             "Excavator/body",
             "Excavator/lBow",
             "Excavator/arm",
