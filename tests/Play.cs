@@ -30,6 +30,11 @@ public abstract class Play : IDisposable
 
     protected string Output { get { return output.ToString(); } }
 
+    protected int Times(string line)
+    {
+        return Output.Split(line).Length - 1;
+    }
+
     protected void Level(int level, string commands = "wait 3.5")
     {
         host.Gameplay(level);
