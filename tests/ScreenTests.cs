@@ -54,6 +54,9 @@ public class ScreenTests : Play
         Assert.False(Shown("pnMission"));
         Assert.True(Shown("freakPanels"));
         Assert.NotEqual(start, Obj("Character").transform.position);
+        Assert.False(Shown("leftRight"));
+        Run("wait 1");
+        Assert.True(Shown("leftRight"));
     }
 
     [Fact]
