@@ -758,14 +758,14 @@ namespace UnityEngine
 		{
 			while (true) {
 				var fresh = Live ().SelectMany (Scripts).Where (s => !s.awoken).ToList ();
-				var ready = Live ().SelectMany (Scripts).Where (s => !s.started && s.enabled).ToList ();
-				if (fresh.Count == 0 && ready.Count == 0)
-					return;
 				foreach (MonoBehaviour s in fresh) {
 					s.awoken = true;
 					Call (s, "Awake", null);
 				}
-				foreach (MonoBehaviour s in Live ().SelectMany (Scripts).Where (s => !s.started && s.enabled)) {
+				var ready = Live ().SelectMany (Scripts).Where (s => !s.started && s.enabled).ToList ();
+				if (fresh.Count == 0 && ready.Count == 0)
+					return;
+				foreach (MonoBehaviour s in ready) {
 					s.started = true;
 					Call (s, "Start", null);
 				}
