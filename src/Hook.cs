@@ -178,11 +178,13 @@ public class Hook : MonoBehaviour
 				Destroy (myBox.gameObject);
 				FindObjectOfType<GameManager> ().LevelComplete ();
 			}
-			count++;
 			Destroy (rodsPositions [count]);
-			PlacingRods ();
+			count++;
+			if (count < childCount) {
+				PlacingRods ();
+			}
 			// After the last rod the hook resets for another load and its collider is re-enabled.
-			if (count >= childCount - 1) {
+			if (count >= childCount) {
 				print ("after placing");
 				animObjectof6.SetActive (true);
 				animObjectof8.SetActive (false);

@@ -26,6 +26,7 @@ public class LevelTests : Play
         Assert.Equal(story, Text("txtStory"));
         Run("wait 3.5");
         Assert.True(Shown("pnLevelComplete"));
+        Assert.DoesNotContain("Exception", Output);
     }
 
     [Fact]
