@@ -60,15 +60,15 @@ public class CranController : MonoBehaviour
 		}
 		switch (StateScroll) {
 		case 1:
-			// Returning here also skips the rope update below for this step. Travel is kept
+			// At its limit the trolley stops and the rope update below still runs. Travel is kept
 			// between local z 1 and 7.
 			if (scrollPart.transform.localPosition.z >= 7)
-				return;
+				break;
 			scrollPart.transform.Translate (Vector3.forward * Time.deltaTime * 5f);
 			break;
 		case -1:
 			if (scrollPart.transform.localPosition.z <= 1)
-				return;
+				break;
 			scrollPart.transform.Translate (-Vector3.forward * Time.deltaTime * 5f);
 			break;
 		}

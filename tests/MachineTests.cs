@@ -12,10 +12,10 @@ public class MachineTests : Play
     [Fact]
     public void StaticCraneTurnsMovesItsTrolleyAndWindsItsRope()
     {
-        Level(6, "wait 3.5;axis SCranRotateHor 1;axis SCranRotateVer 1;wait 0.5;axis SCranRotateHor 0;axis SCranRotateVer 0");
+        Level(6, "wait 3.5;axis SCranRotateHor 1;axis SCranRotateVer 1;wait 0.5;axis SCranRotateHor 0");
         Assert.InRange(Part("Crane/rotatPart").localEulerAngles.y, 9, 11);
         Assert.InRange(Part("Crane/scrollPart").localPosition.z, 5, 6);
-        Run("press CraneUp;wait 0.5;release CraneUp");
+        Run("wait 1;press CraneUp;wait 0.5;release CraneUp;axis SCranRotateVer 0");
         Assert.InRange(Part("Crane/rope").localScale.y, 0.3f, 0.4f);
         Run("press CraneDown;wait 0.2;release CraneDown");
         Assert.InRange(Part("Crane/rope").localScale.y, 0.2f, 0.3f);
