@@ -195,15 +195,16 @@ public class Host
                 Needed(a[1]).GetComponent<RCC_CarControllerV3>().pedal = float.Parse(a[2], Invariant);
                 break;
             case "touch":
+                if (!InScene(a)) break;
                 GameObject x = Needed(a[1]), y = Needed(a[2]);
                 if (Engine.Touching(x, y)) Engine.Part(x, y);
                 if (!Engine.Touch(x, y)) Console.WriteLine("No contact: " + a[1] + " or " + a[2] + " has its colliders off");
                 break;
             case "part":
-                Engine.Part(Needed(a[1]), Needed(a[2]));
+                if (InScene(a)) Engine.Part(Needed(a[1]), Needed(a[2]));
                 break;
             case "particle":
-                Engine.Particle(Needed(a[1]), Needed(a[2]));
+                if (InScene(a)) Engine.Particle(Needed(a[1]), Needed(a[2]));
                 break;
             default:
                 throw new ArgumentException("Unknown command: " + a[0]);
@@ -216,6 +217,14 @@ public class Host
         GameObject o = Find(name);
         if (o == null) throw new ArgumentException("No object named " + name);
         return o;
+    }
+
+    /// <summary>An object that is not active in the scene takes part in no contact: the command is refused.</summary>
+    static bool InScene(string[] a)
+    {
+        string off = a.Skip(1).Take(2).FirstOrDefault(n => !Needed(n).activeInHierarchy);
+        if (off != null) Console.WriteLine("No contact: " + off + " is not active in the scene");
+        return off == null;
     }
 
     void Step()

@@ -65,5 +65,8 @@ public class LevelTests : Play
         Run("click StartWork;touch Pivot Tree;wait 0.5;touch Pivot Stone;wait 4");
         Assert.Single(GameObject.FindGameObjectsWithTag("PickAble"));
         Assert.False(Shown("pnLevelComplete"));
+        Run("touch Pivot Stone;wait 0.5;touch Pivot Stone");
+        Assert.Contains("No contact: Stone is not active in the scene", Output);
+        Assert.DoesNotContain("Exception", Output);
     }
 }
