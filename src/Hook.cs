@@ -88,7 +88,7 @@ public class Hook : MonoBehaviour
 						// level7Positions, and the second box placed switches to the loader.
 						placingObject = gameObject.transform.GetChild (1).gameObject;
 						placingObject.transform.parent = parentLoader.transform;	
-						placingObject.transform.DORotate (new Vector3 (level7Positions [count].transform.rotation.x, 90, level7Positions [count].transform.rotation.z), 2f);
+						placingObject.transform.DORotate (new Vector3 (level7Positions [count].transform.eulerAngles.x, 90, level7Positions [count].transform.eulerAngles.z), 2f);
 						placingObject.transform.DOMove (level7Positions [count].transform.position, 2f);
 						placingObject.gameObject.GetComponent<BoxCollider> ().enabled = false;
 						count++;
@@ -99,9 +99,9 @@ public class Hook : MonoBehaviour
 					}
 				}
 			}
-			if (Preferences.Instance.Level == 8) {
+			if (Preferences.Instance.Level == 8 && isPick) {
 				// The Box's children are the targets, indexed by count. Two placed boxes complete
-				// the level.
+				// the level. Only a held box is placed.
 				myBox.transform.parent = null;	
 				myBox.transform.DORotate (new Vector3 (0f, 90, 0), 2f);
 				myBox.transform.DOMove (other.gameObject.transform.GetChild (count).transform.position, 2f);
@@ -173,7 +173,7 @@ public class Hook : MonoBehaviour
 		placingRods [count].transform.parent = null;	
 		placingRods [count].transform.DOLocalRotate (new Vector3 (rodsPositions [count].transform.localEulerAngles.x, rodsPositions [count].transform.localEulerAngles.y, rodsPositions [count].transform.localEulerAngles.z), 0.5f);
 		placingRods [count].transform.DOMove (rodsPositions [count].transform.position, 0.5f).OnComplete (() => {
-			if (Preferences.Instance.Level == 10) {
+			if (Preferences.Instance.Level == 10 && count == childCount - 1) {
 				animObject.SetActive (false);
 				Destroy (myBox.gameObject);
 				FindObjectOfType<GameManager> ().LevelComplete ();

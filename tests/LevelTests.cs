@@ -14,9 +14,9 @@ public class LevelTests : Play
     [InlineData(5, "touch RoadRoller Stone;wait 1.5;touch RoadRoller Stone;wait 1.5;touch RoadRoller Stone;wait 1.5;touch RoadRoller Stone;wait 1", "Flatten the marked area")]
     [InlineData(6, "axis SCranRotateHor 1;touch Hook PickObjects;touch Hook Climber;wait 2;touch Hook PickObjects;touch Hook Climber;wait 2", "Place pillars at marked area")]
     [InlineData(7, "touch MHook Wall1;touch MHook Box;wait 2.5;touch MHook Wall2;touch MHook Box;wait 2.5;touch Loader Destination", "Drive to the destination")]
-    [InlineData(8, "touch Hook Wall1;touch Hook Climber;wait 2;touch Hook Wall2;touch Hook Climber2/Climber;wait 2", "Place Windows")]
+    [InlineData(8, "touch Hook Warehouse/Box;touch Hook Wall1;touch Hook Climber;wait 2;touch Hook Wall2;touch Hook Climber2/Climber;wait 2", "Place Windows")]
     [InlineData(9, "touch Hook Roof;touch Hook Climber;wait 1", "Pick roof parts and place them on the highlighted area")]
-    [InlineData(10, "touch Hook Dome;touch Hook Climber;wait 1", "Make dome to enhance the beauty of President House")]
+    [InlineData(10, "touch Hook Dome;touch Hook Climber;wait 2", "Make dome to enhance the beauty of President House")]
     [InlineData(11, "touch RoadCreator Quad;touch RoadCreator Quad;touch RoadCreator Quad;touch RoadCreator Quad", "Clean road")]
     [InlineData(12, "touch RoadCreator Grass;touch RoadCreator Grass;touch RoadCreator Grass;touch RoadCreator Grass;wait 41", "Cut the unnecessary grass and grow tress")]
     public void EachLevelPlaysToTheLevelCompletePanel(int level, string walkthrough, string story)
@@ -27,6 +27,7 @@ public class LevelTests : Play
         Run("wait 3.5");
         Assert.True(Shown("pnLevelComplete"));
         Assert.DoesNotContain("Exception", Output);
+        Assert.Null(Obj("Level" + level + "/Climber/slot"));
     }
 
     [Fact]
