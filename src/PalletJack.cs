@@ -61,6 +61,7 @@ public class PalletJack : MonoBehaviour
                     myObject.AddComponent<Rigidbody>();
                     myObject.transform.parent = null;
                     picked = false;
+                    myObject = null;
                 }
             }
             if (lifter.transform.localPosition.y <= -0.75f)

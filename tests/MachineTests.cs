@@ -59,6 +59,12 @@ public class MachineTests : Play
         Assert.False(Shown("pnLevelComplete"));
         Run("press LifterDown;wait 5;release LifterDown;touch PalletJack Warehouse/Final;wait 3.5");
         Assert.True(Shown("pnLevelComplete"));
+
+        Level(6, "wait 3.5;touch PalletJack PickObjects;press LifterUp;wait 3;release LifterUp");
+        Assert.Equal(Part("PalletJack"), Part("PickObjects").parent);
+        Run("press LifterDown;wait 1;release LifterDown;press LifterUp;wait 1.5;release LifterUp");
+        Assert.Single(Obj("PickObjects").GetComponents<Rigidbody>());
+        Assert.Null(Part("PickObjects").parent);
     }
 
     [Fact]
