@@ -88,7 +88,7 @@ public class GameManager : MonoBehaviour
 		// Alpha is reset at once, then faded in over 0.5 s and out over 0.5 s before the panel is
 		// hidden.
 		pnPleaseWait.GetComponent<Image>().DOColor(new Color(0,0,0,0),0);
-		pnPleaseWait.GetComponent<Image>().DOColor(new Color(0,0,0,255),.5f).OnComplete(()=>
+		pnPleaseWait.GetComponent<Image>().DOColor(new Color(0,0,0,1),.5f).OnComplete(()=>
 			{
 				pnPleaseWait.GetComponent<Image>().DOColor(new Color(0,0,0,0),.5f).OnComplete(()=>
 					{
@@ -127,6 +127,7 @@ public class GameManager : MonoBehaviour
 	public void btn_MainMenu()
 	{
         audioSource.PlayOneShot(buttonClick);
+        Time.timeScale = 1;
         StartCoroutine (lateMenuGo());
         ZalrefenSdk.Instance.HideBanner();
     }
@@ -151,6 +152,7 @@ public class GameManager : MonoBehaviour
 	public void btn_pause()
 	{
         audioSource.PlayOneShot(buttonClick);
+        Time.timeScale = 0;
         pnGamePlay.SetActive (false);
 		pnPause.SetActive (true);
         freakPanels.SetActive (false);

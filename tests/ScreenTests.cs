@@ -66,10 +66,14 @@ public class ScreenTests : Play
         Assert.True(Shown("pnPause"));
         Assert.False(Shown("pnGamePlay"));
         Assert.False(Shown("freakPanels"));
+        Assert.Equal(0, Time.timeScale);
         Run("click btn_resume");
         Assert.False(Shown("pnPause"));
         Assert.True(Shown("pnGamePlay"));
         Assert.True(Shown("freakPanels"));
+        Assert.Equal(1, Time.timeScale);
+        Run("click btn_pause;click btn_MainMenu;wait 1");
+        Assert.True(Shown("levelSelection"));
     }
 
     [Fact]
