@@ -190,12 +190,13 @@ public class ExcavatorControl : MonoBehaviour
 					ProgressBar ();
 				}
 			}
-			// Needs pickObject from an earlier pickup. The restored rigidbody and collider let the
+			// Drops the object of an earlier pickup once. The restored rigidbody and collider let the
 			// object fall under physics.
-			if (Preferences.Instance.Level == 18) {
+			if (Preferences.Instance.Level == 18 && pickObject) {
 				pickObject.AddComponent<Rigidbody> ();
 				pickObject.GetComponent<MeshCollider> ().enabled = true;
 				pickObject.transform.parent = parentOfDrop.transform;
+				pickObject = null;
 			}
 		}
 	}
