@@ -62,8 +62,7 @@ public class Buildozer : MonoBehaviour {
         // Nothing is cleared while the blade is raised.
         if (isStart)
         {
-            GameObject g = Instantiate(treeDestroyParticles, other.transform.position, Quaternion.identity) as GameObject;
-            Destroy(g.gameObject, 1);
+            Destroy(Instantiate(treeDestroyParticles, other.transform.position, Quaternion.identity), 1);
             CommonInTreeSton(other.gameObject);
         }             
     }
@@ -74,8 +73,7 @@ public class Buildozer : MonoBehaviour {
         {
             // Stone particles spawn at the stone's first child, so every stone needs at least one
             // child.
-            GameObject g = Instantiate(stoneDestroyParticles, other.gameObject.transform.GetChild(0).transform.position, Quaternion.identity) as GameObject;
-            Destroy(g.gameObject, 1);
+            Destroy(Instantiate(stoneDestroyParticles, other.gameObject.transform.GetChild(0).transform.position, Quaternion.identity), 1);
 			CommonInTreeSton(other.gameObject);
         }
     }

@@ -162,8 +162,7 @@ public class ExcavatorControl : MonoBehaviour
 		if (pickNow) {
 			if (other.gameObject.tag == "PickAble") {
 				other.gameObject.transform.GetChild (0).gameObject.SetActive (false); 
-				Rigidbody rigidFrak = other.gameObject.GetComponent<Rigidbody> ();
-				Destroy (rigidFrak);
+				Destroy (other.gameObject.GetComponent<Rigidbody> ());
 				pickObject = other.gameObject;
 				other.gameObject.GetComponent<MeshCollider> ().enabled = false;
 				other.gameObject.transform.parent = handObject.transform;

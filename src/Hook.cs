@@ -54,8 +54,7 @@ public class Hook : MonoBehaviour
 				// hook as a child.
 				other.gameObject.GetComponent<BoxCollider> ().enabled = false;
 				other.gameObject.transform.parent = gameObject.transform;
-				Rigidbody rigidFrak = other.gameObject.GetComponent<Rigidbody> ();
-				Destroy (rigidFrak);
+				Destroy (other.gameObject.GetComponent<Rigidbody> ());
 					
 				// Level 6 needs the name "PickObjects", while levels 8, 9 and 10 take any
 				// PickAble. Children are queued as rods in child order.

@@ -44,8 +44,7 @@ public class PalletJack : MonoBehaviour
                 if (myObject)
                 {
                     myObject.transform.parent = gameObject.transform;
-                    var temAss = myObject.GetComponent<Rigidbody>();
-                    Destroy(temAss);
+                    Destroy(myObject.GetComponent<Rigidbody>());
                     picked = true;
                 }
                 return;

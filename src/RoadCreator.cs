@@ -97,8 +97,7 @@ public class RoadCreator : MonoBehaviour
         {
             if (Preferences.Instance.Level == 12)
             {
-                var emm3 = Instantiate(grassParticles, othe.transform.position, Quaternion.identity) as GameObject;
-                Destroy(emm3, 5);
+                Destroy(Instantiate(grassParticles, othe.transform.position, Quaternion.identity), 5);
                 Destroy(othe.gameObject);
                 count--;
                 ProgressBar();
@@ -108,8 +107,7 @@ public class RoadCreator : MonoBehaviour
         {
             if (Preferences.Instance.Level == 11)
             {
-                var emm2 = Instantiate(dustParticles, othe.transform.position, Quaternion.identity) as GameObject;
-                Destroy(emm2, 5);
+                Destroy(Instantiate(dustParticles, othe.transform.position, Quaternion.identity), 5);
                 othe.gameObject.GetComponent<MeshCollider>().enabled = false;
                 ProgressBar();
                 Destroy(othe.gameObject);
