@@ -77,7 +77,7 @@ public class CranController : MonoBehaviour
 			if (yAxis <= 0.1f)
 				return;
 			yAxis -= 0.01f;
-			float val = Mathf.Abs (0 - yAxis);
+			float val = Mathf.Abs (yAxis);
 			rope.transform.localScale = new Vector3 (rope.transform.localScale.x, val, rope.transform.localScale.z);
 		}
 		if (DownUpStat == -1) {
@@ -90,7 +90,7 @@ public class CranController : MonoBehaviour
 			if (yAxis >= 0.85f)
 				return;
 			yAxis += 0.01f;
-			float val = Mathf.Abs (0 - yAxis);
+			float val = Mathf.Abs (yAxis);
 			rope.transform.localScale = new Vector3 (rope.transform.localScale.x, val, rope.transform.localScale.z);
 		}
 	}

@@ -92,8 +92,8 @@ public class ExcavatorControl : MonoBehaviour
 		currCount = totalObjects;
 		totalObjects = 2;
 		percentage = currCount / totalObjects;
-		progressCount.text = (percentage + "%").ToString ();
-		fillImage.fillAmount = ((float)percentage / 100f);
+		progressCount.text = percentage + "%";
+		fillImage.fillAmount = percentage / 100f;
 	}
 
 	/// <summary>
@@ -103,7 +103,7 @@ public class ExcavatorControl : MonoBehaviour
 	public void ProgressBar ()
 	{
 		currCount = currCount + 1;
-		percentage = ((float)currCount / (float)totalObjects) * (float)100;
+		percentage = (float)currCount / totalObjects * 100;
 		progressCount.text = percentage.ToString ();
 		fillImage.DOFillAmount (percentage / 100f, 2).OnUpdate (() => {
 			progressCount.text = (int)(fillImage.fillAmount * 100) + "%";

@@ -83,7 +83,7 @@ public class MobileCran : MonoBehaviour {
 	          
 	            case 1:
 	                 yAxis += 0.05f;
-	               var length = Mathf.Abs(0 - yAxis); 
+	               var length = Mathf.Abs(yAxis); 
 	              cranRod.transform.localScale = new Vector3(cranRod.transform.localScale.x, length , cranRod.transform.localScale.z );     
 	                break;
 	            case -1:
@@ -92,7 +92,7 @@ public class MobileCran : MonoBehaviour {
 	                return;
 	              }
 	                yAxis -= 0.05f;
-	               var length2 = Mathf.Abs(0 - yAxis); 
+	               var length2 = Mathf.Abs(yAxis); 
 	              cranRod.transform.localScale = new Vector3(cranRod.transform.localScale.x, length2 , cranRod.transform.localScale.z );     
 	              break;
 	        }

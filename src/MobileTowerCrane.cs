@@ -47,7 +47,7 @@ public class MobileTowerCrane : MonoBehaviour
 
                 if (angle < maxBody)
                 {
-                    body.localEulerAngles += new Vector3(0, (float)0.4, 0);
+                    body.localEulerAngles += new Vector3(0, 0.4f, 0);
                 }
 
                 break;
@@ -58,7 +58,7 @@ public class MobileTowerCrane : MonoBehaviour
 
                 if (angle > minBody)
                 {
-                    body.localEulerAngles -= new Vector3(0, (float)0.4, 0);
+                    body.localEulerAngles -= new Vector3(0, 0.4f, 0);
                 }
 
                 break;
@@ -71,7 +71,7 @@ public class MobileTowerCrane : MonoBehaviour
 
                 if (angle < maxLBow)
                 {
-                    lBow.localEulerAngles += new Vector3((float)0.3, 0, 0);
+                    lBow.localEulerAngles += new Vector3(0.3f, 0, 0);
                 }
 
                 break;
@@ -82,7 +82,7 @@ public class MobileTowerCrane : MonoBehaviour
 
                 if (angle > minLBow)
                 {
-                    lBow.localEulerAngles -= new Vector3((float)0.3, 0, 0);
+                    lBow.localEulerAngles -= new Vector3(0.3f, 0, 0);
                 }
                 break;
         }

@@ -49,17 +49,17 @@ public class RoadCreator : MonoBehaviour
         currCount = totalObjects;
         totalObjects = GameObject.FindGameObjectsWithTag("PickAble").Length;
         percentage = currCount / totalObjects;
-        progressCount.text = (percentage + "%").ToString();
-        fillImage.fillAmount = (percentage / 100);
+        progressCount.text = percentage + "%";
+        fillImage.fillAmount = percentage / 100;
     }
     public void ProgressBar()
     {
         currCount++;
-        percentage = (float)currCount / (float)totalObjects * 100;
-        progressCount.text = (percentage).ToString();
+        percentage = (float)currCount / totalObjects * 100;
+        progressCount.text = percentage.ToString();
         fillImage.DOFillAmount(percentage / 100, 2).OnUpdate(() =>
         {
-            progressCount.text = ((int)(fillImage.fillAmount * 100)) + "%";
+            progressCount.text = (int)(fillImage.fillAmount * 100) + "%";
             if (percentage >= 80)
             {
                 if (Preferences.Instance.Level == 11)
