@@ -63,7 +63,7 @@ public class Buildozer : MonoBehaviour {
         if (isStart)
         {
             Destroy(Instantiate(treeDestroyParticles, other.transform.position, Quaternion.identity), 1);
-            CommonInTreeSton(other.gameObject);
+            DestroyTreeOrStone(other.gameObject);
         }             
     }
 
@@ -74,10 +74,10 @@ public class Buildozer : MonoBehaviour {
             // Stone particles spawn at the stone's first child, so every stone needs at least one
             // child.
             Destroy(Instantiate(stoneDestroyParticles, other.gameObject.transform.GetChild(0).transform.position, Quaternion.identity), 1);
-			CommonInTreeSton(other.gameObject);
+			DestroyTreeOrStone(other.gameObject);
         }
     }
-	void CommonInTreeSton(GameObject other)
+	void DestroyTreeOrStone(GameObject other)
 	{
 		
 			// The collider is turned off at once so further contacts in the 0.2 s before Destroy

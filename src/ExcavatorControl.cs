@@ -114,7 +114,7 @@ public class ExcavatorControl : MonoBehaviour
 	/// Lets one dump count only once, because DropObject runs on every step while the hand is
 	/// tipped. It is set again on the next pick.
 	/// </summary>
-	private bool check = true;
+	private bool canCountDump = true;
 	void OnTriggerStay (Collider other)
 	{
 		// pickNow is set from the hand angle in FixedUpdate.
@@ -131,7 +131,7 @@ public class ExcavatorControl : MonoBehaviour
 				}
 				picked = true;
 				pickNow = false;
-				check = true;
+				canCountDump = true;
 			}
 		}
 
@@ -182,10 +182,10 @@ public class ExcavatorControl : MonoBehaviour
 				if (picked && throwSand) {
 					sandInhand.SetActive (false);
 					sandParticles.SetActive (true);
-					if (!check)
+					if (!canCountDump)
 						return;
-					StartCoroutine (StropDroping ());
-					check = false;
+					StartCoroutine (StopDropping ());
+					canCountDump = false;
 					ProgressBar ();
 				}
 			}
@@ -204,7 +204,7 @@ public class ExcavatorControl : MonoBehaviour
 	/// After 2 seconds the particles stop and picked clears. attempt becomes 1, so on level 4 the
 	/// second dump hands control to the mixer.
 	/// </summary>
-	IEnumerator StropDroping ()
+	IEnumerator StopDropping ()
 	{
 		yield return new WaitForSeconds (2f);
 		if (Preferences.Instance.Level == 4 && attempt == 1) {

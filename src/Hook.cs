@@ -20,7 +20,7 @@ public class Hook : MonoBehaviour
 	int childCount;
 	Vector3 position;
 	Quaternion rotation;
-	int level4Counter;
+	int finishedLoads;
 
 	[Header ("Switch to Loader")]
 	public RCC_CarControllerV3 loaderRCC;
@@ -94,7 +94,7 @@ public class Hook : MonoBehaviour
 						isPick = false;
 					if (count >= 2) {
 						print ("SwitchToLoader");
-						SwithToLoader ();
+						SwitchToLoader ();
 					}
 				}
 			}
@@ -130,7 +130,7 @@ public class Hook : MonoBehaviour
 
 	}
 
-	void SwithToLoader ()
+	void SwitchToLoader ()
 	{
 		loaderRCC.canControl = true;
 		mCranFreak.SetActive (false);
@@ -146,7 +146,7 @@ public class Hook : MonoBehaviour
 		animatedObj.SetActive (false);
 	}
 
-	IEnumerator WaittoHidCollider ()
+	IEnumerator WaitToHideCollider ()
 	{
 		yield return new WaitForSeconds (0.5f);
 		gameObject.GetComponent<BoxCollider> ().enabled = false;
@@ -192,7 +192,7 @@ public class Hook : MonoBehaviour
 				placingRods.Clear ();
 				rodsPositions.Clear ();
 				Destroy (myBox.gameObject);
-				level4Counter++;
+				finishedLoads++;
 				gameObject.GetComponent<BoxCollider> ().enabled = true;	
 
 				if (Preferences.Instance.Level == 8 || Preferences.Instance.Level == 9 || Preferences.Instance.Level == 10) {
@@ -209,7 +209,7 @@ public class Hook : MonoBehaviour
 					}
 				}
 				// Two finished loads complete the level on any level.
-				if (level4Counter >= 2) {
+				if (finishedLoads >= 2) {
 					print ("after count");
 					animObjectof6.SetActive (false);
 					FindObjectOfType<GameManager> ().LevelComplete ();						

@@ -29,7 +29,7 @@ public class LevelSelection : MonoBehaviour
     float sSegment;
 
     int count = 1;
-    float xInitail = 2170f;
+    float xInitial = 2170f;
 
     // Use this for initialization
     void Start()
@@ -142,7 +142,7 @@ public class LevelSelection : MonoBehaviour
 
 
     #endregion
-    #region loding
+    #region loading
 
     /// <summary>
     /// Shows the Android activity spinner while the next scene loads.

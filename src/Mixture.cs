@@ -57,7 +57,7 @@ public class Mixture : MonoBehaviour {
     if(Preferences.Instance.Level == 4)
     {
       allControlls.SetActive(false);
-      NewCameView();
+      NewCameraView();
     }
 		moveRight = false;
 		onButton.SetActive(false);
@@ -104,7 +104,7 @@ public class Mixture : MonoBehaviour {
 		}
 	}
 
-  void NewCameView()
+  void NewCameraView()
   {
     FindObjectOfType<FreeLookCam>().SetTarget(newCamTarget.transform);
      FindObjectOfType<FreeLookCam>().m_LookAngle = -90;

@@ -12,7 +12,7 @@ public class MoveOfset : MonoBehaviour
 
     void Update()
     {
-        float offeset = Time.time * scrollSpeed;
-        rend.material.SetTextureOffset("_MainTex", new Vector2(offeset, 0));
+        float offset = Time.time * scrollSpeed;
+        rend.material.SetTextureOffset("_MainTex", new Vector2(offset, 0));
     }
 }

@@ -91,26 +91,26 @@ public class RoadCreator : MonoBehaviour
     {
         rotatingPart.transform.Rotate(Vector3.up * 2000 * Time.deltaTime);
     }
-    private void OnTriggerEnter(Collider othe)
+    private void OnTriggerEnter(Collider other)
     {
-        if (othe.gameObject.tag == "PickAble")
+        if (other.gameObject.tag == "PickAble")
         {
             if (Preferences.Instance.Level == 12)
             {
-                Destroy(Instantiate(grassParticles, othe.transform.position, Quaternion.identity), 5);
-                Destroy(othe.gameObject);
+                Destroy(Instantiate(grassParticles, other.transform.position, Quaternion.identity), 5);
+                Destroy(other.gameObject);
                 count--;
                 ProgressBar();
             }
         }
-        if (othe.gameObject.name == "Quad" && othe.gameObject.tag == "PickAble")
+        if (other.gameObject.name == "Quad" && other.gameObject.tag == "PickAble")
         {
             if (Preferences.Instance.Level == 11)
             {
-                Destroy(Instantiate(dustParticles, othe.transform.position, Quaternion.identity), 5);
-                othe.gameObject.GetComponent<MeshCollider>().enabled = false;
+                Destroy(Instantiate(dustParticles, other.transform.position, Quaternion.identity), 5);
+                other.gameObject.GetComponent<MeshCollider>().enabled = false;
                 ProgressBar();
-                Destroy(othe.gameObject);
+                Destroy(other.gameObject);
                 count--;
             }
         }

@@ -4,15 +4,15 @@ using UnityEngine;
 public class WayPoints : MonoBehaviour
 {
     public List<Transform> paht_objs = new List<Transform>();
-    private Transform[] thaArray;
+    private Transform[] transforms;
     public Color rayColor = Color.red;
     void OnDrawGizmos()
     {
         Gizmos.color = rayColor;
-        thaArray = gameObject.GetComponentsInChildren<Transform>();
+        transforms = gameObject.GetComponentsInChildren<Transform>();
         paht_objs.Clear();
       
-        foreach (Transform path_obj in thaArray)
+        foreach (Transform path_obj in transforms)
         {
             if (path_obj != transform)
             {
