@@ -14,7 +14,7 @@ public class FirstLevelCharacter : MonoBehaviour
 	{
 		if (other.gameObject.tag == "Player") {
 			FindObjectOfType<MissionAI> ().txtStory.text = "You have to construct President House! Drive to the construction area";
-			controller.GetComponent<RCC_CarControllerV3> ().canControl = true;
+			controller.canControl = true;
 			FindObjectOfType<GameManager> ().ShowInstructions ();
 			gameObject.GetComponent<FollowWayPoints> ().enabled = false;
 			gameObject.GetComponent<FollowWayPoints> ().speed = 0f;

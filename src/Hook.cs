@@ -170,7 +170,7 @@ public class Hook : MonoBehaviour
 	void PlacingRods ()
 	{
 		placingRods [count].transform.parent = null;	
-		placingRods [count].transform.DOLocalRotate (new Vector3 (rodsPositions [count].transform.localEulerAngles.x, rodsPositions [count].transform.localEulerAngles.y, rodsPositions [count].transform.localEulerAngles.z), 0.5f);
+		placingRods [count].transform.DOLocalRotate (rodsPositions [count].transform.localEulerAngles, 0.5f);
 		placingRods [count].transform.DOMove (rodsPositions [count].transform.position, 0.5f).OnComplete (() => {
 			if (Preferences.Instance.Level == 10 && count == childCount - 1) {
 				animObject.SetActive (false);

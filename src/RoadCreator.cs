@@ -125,25 +125,25 @@ public class RoadCreator : MonoBehaviour
         allControlls.SetActive(false);
         gameObject.SetActive(false);
         myCamera.GetComponent<RCC_Camera>().playerCar = null;
-        myCamera.transform.DOLocalRotate(new Vector3(position1.transform.localEulerAngles.x, position1.transform.localEulerAngles.y, position1.transform.localEulerAngles.z), 5f);
+        myCamera.transform.DOLocalRotate(position1.transform.localEulerAngles, 5f);
         myCamera.transform.DOMove(position1.transform.position, 5f).OnComplete(() =>
        {
-           myCamera.transform.DOLocalRotate(new Vector3(poistion2.transform.localEulerAngles.x, poistion2.transform.localEulerAngles.y, poistion2.transform.localEulerAngles.z), 5f);
+           myCamera.transform.DOLocalRotate(poistion2.transform.localEulerAngles, 5f);
            myCamera.transform.DOMove(poistion2.transform.position, 5f).OnComplete(() =>
            {
-               myCamera.transform.DOLocalRotate(new Vector3(position21.transform.localEulerAngles.x, position21.transform.localEulerAngles.y, position21.transform.localEulerAngles.z), 5f);
+               myCamera.transform.DOLocalRotate(position21.transform.localEulerAngles, 5f);
                myCamera.transform.DOMove(position21.transform.position, 5f).OnComplete(() =>
                {
-                   myCamera.transform.DOLocalRotate(new Vector3(position3.transform.localEulerAngles.x, position3.transform.localEulerAngles.y, position3.transform.localEulerAngles.z), 5f);
+                   myCamera.transform.DOLocalRotate(position3.transform.localEulerAngles, 5f);
                    myCamera.transform.DOMove(position3.transform.position, 5f).OnComplete(() =>
                    {
-                       myCamera.transform.DOLocalRotate(new Vector3(position4.transform.localEulerAngles.x, position4.transform.localEulerAngles.y, position4.transform.localEulerAngles.z), 5f);
+                       myCamera.transform.DOLocalRotate(position4.transform.localEulerAngles, 5f);
                        myCamera.transform.DOMove(position4.transform.position, 5f).OnComplete(() =>
                        {
-                           myCamera.transform.DOLocalRotate(new Vector3(position41.transform.localEulerAngles.x, position41.transform.localEulerAngles.y, position41.transform.localEulerAngles.z), 5f);
+                           myCamera.transform.DOLocalRotate(position41.transform.localEulerAngles, 5f);
                            myCamera.transform.DOMove(position41.transform.position, 5f).OnComplete(() =>
                            {
-                               myCamera.transform.DOLocalRotate(new Vector3(position5.transform.localEulerAngles.x, position5.transform.localEulerAngles.y, position5.transform.localEulerAngles.z), 5f);
+                               myCamera.transform.DOLocalRotate(position5.transform.localEulerAngles, 5f);
                                myCamera.transform.DOMove(position5.transform.position, 5f).OnComplete(() =>
                                {
                                    FindObjectOfType<GameManager>().LevelComplete();

@@ -23,7 +23,7 @@ public class Truck : MonoBehaviour
             freeLookCam.SetActive(true);
             RaccCame.SetActive(false);
             FindObjectOfType<FreeLookCam>().SetTarget(gameObject.transform);
-            freeLookCam.GetComponent<FreeLookCam>().GetComponent<ProtectCameraFromWallClip>().closestDistance = 10f;
+            freeLookCam.GetComponent<ProtectCameraFromWallClip>().closestDistance = 10f;
             gameObject.transform.position = level2Poistion.transform.position;
         }
         if(Preferences.Instance.Level == 3)
@@ -31,7 +31,7 @@ public class Truck : MonoBehaviour
             freeLookCam.SetActive(true);
             RaccCame.SetActive(false);
             FindObjectOfType<FreeLookCam>().SetTarget(hook.transform);
-            freeLookCam.GetComponent<FreeLookCam>().GetComponent<ProtectCameraFromWallClip>().closestDistance = 20f;
+            freeLookCam.GetComponent<ProtectCameraFromWallClip>().closestDistance = 20f;
             gameObject.transform.position = level3Posistion.transform.position;
             gameObject.transform.rotation = level3Posistion.transform.rotation;
             crane.transform.position = cranPosition.transform.position;
