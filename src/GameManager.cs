@@ -183,7 +183,7 @@ public class GameManager : MonoBehaviour
 	public void GameOver()
 	{
 		if (!isOver)
-			isOver = !isOver;
+			isOver = true;
 		else
 			return;
 		

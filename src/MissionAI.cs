@@ -107,7 +107,6 @@ public class MissionAI : MonoBehaviour {
 
 				
 				
-				Mixture.SetActive(true);
 				freeRegCamera.SetActive(true);
 				FindObjectOfType<FreeLookCam>().SetTarget(Excuator.transform);
 				FindObjectOfType<FreeLookCam>().GetComponent<ProtectCameraFromWallClip>().closestDistance = 10;
@@ -178,7 +177,6 @@ public class MissionAI : MonoBehaviour {
 
 				staticCranFreak.SetActive(true);
 				FindObjectOfType<FreeLookCam>().SetTarget(cameraPosition.transform);
-				txtStory.text = missions[9];
 				Crane.transform.DOScale(3.9f,0 );
 				FindObjectOfType<FreeLookCam>().GetComponent<ProtectCameraFromWallClip>().closestDistance = 90;
 				txtStory.text = missions[8];
@@ -192,7 +190,6 @@ public class MissionAI : MonoBehaviour {
 
 				staticCranFreak.SetActive(true);
 				FindObjectOfType<FreeLookCam>().SetTarget(cameraPosition.transform);
-				txtStory.text = missions[9];
 				Crane.transform.DOScale(8,0 );
 				FindObjectOfType<FreeLookCam>().GetComponent<ProtectCameraFromWallClip>().closestDistance = 100;
 				txtStory.text = missions[9];
