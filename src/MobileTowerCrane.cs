@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityStandardAssets.Cameras;
 
@@ -25,7 +24,7 @@ public class MobileTowerCrane : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        randomNumber = UnityEngine.Random.Range(0, 4);
+        randomNumber = Random.Range(0, 4);
         if (randomNumber == 2)
         {
             rainParitcles.SetActive(true);

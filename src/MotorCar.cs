@@ -7,7 +7,7 @@ public class MotorCar : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        randomNumber = UnityEngine.Random.Range(0, 4);
+        randomNumber = Random.Range(0, 4);
         if (randomNumber == 3)
         {
             rainParticles.SetActive(true);

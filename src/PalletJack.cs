@@ -16,7 +16,7 @@ public class PalletJack : MonoBehaviour
     public GameObject movUpObject, box,level19box;
     public GameObject btnUp,btnDown;
     void Start() {
-        randomNumber = UnityEngine.Random.Range(0, 4);
+        randomNumber = Random.Range(0, 4);
         print("Random Number: " + randomNumber);
         if (randomNumber == 3)
         {

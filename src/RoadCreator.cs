@@ -36,7 +36,7 @@ public class RoadCreator : MonoBehaviour
         }
         count = GameObject.FindGameObjectsWithTag("PickAble").Length;
 
-        randomNumber = UnityEngine.Random.Range(0, 4);
+        randomNumber = Random.Range(0, 4);
         if (randomNumber == 3)
         {
             rainParitcles.SetActive(true);

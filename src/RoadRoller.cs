@@ -22,7 +22,7 @@ public class RoadRoller : MonoBehaviour
         {
             progressBar.SetActive(true);
         }
-        randomNumber = UnityEngine.Random.Range(0, 4);
+        randomNumber = Random.Range(0, 4);
         if (randomNumber == 3)
         {
             rainParitcles.SetActive(true);

@@ -12,7 +12,7 @@ public class Truck : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        randomNumber = UnityEngine.Random.Range(0, 4);
+        randomNumber = Random.Range(0, 4);
         print("Random Number: " + randomNumber);
         if (randomNumber == 3)
         {
